@@ -75,8 +75,8 @@ public class GUI_lvl_end : MonoBehaviour {
 						kkadrov += (int)(3/Time.deltaTime);
 			}
 			if (dint==11) {
-				// Dividing by 8 gives about 157 steps at 60 fps. kkadrov stays 0 if every frame
-				// was skipped, and the divisions below would then throw.
+				// Dividing by 8 gives about 157 steps at 60 fps. The stages in OnGUI divide by
+				// kkadrov only from dint 5 on, once it has been measured.
 				kkadrov = (int)kkadrov/8;
 				ckadr = 0;
 				// Ring points are 1000 per ring, so 5 rings over 157 steps add 31 per step;
@@ -172,7 +172,7 @@ public class GUI_lvl_end : MonoBehaviour {
 				
 				// When the time bonus is zero the time stage is skipped and the total starts
 				// counting at once.
-				if (dropring2==dropring*1000 && score-dropring*1000==0 && !timenul) {
+				if (dropring2==dropring*1000 && score-dropring*1000==0 && !timenul && dint>=5) {
 					totaltime2 = 0;
 					ckadr = 0;
 					kballs = ((int)score)/kkadrov;
@@ -181,7 +181,7 @@ public class GUI_lvl_end : MonoBehaviour {
 				
 				// Stage two: the time bonus, score minus ring points, counts up the same way;
 				// timenul starts stage three.
-				if (dropring2==dropring*1000 && totaltime2 != score-dropring*1000)  {					
+				if (dropring2==dropring*1000 && totaltime2 != score-dropring*1000 && dint>=5)  {					
 					if(ckadr < kkadrov && !timenul)
 					{
 						ckadr++;
