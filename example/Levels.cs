@@ -86,7 +86,7 @@ public static class Levels
 	static void Music ()
 	{
 		GameObject music = new GameObject ("MusicSound");
-		music.AddComponent<AudioSource> ();
+		music.AddComponent<AudioSource> ().playOnAwake = true;
 		Script<MusicSound> (music);
 	}
 

@@ -109,6 +109,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public bool mute;
+		public bool playOnAwake;
 		public bool played;
 
 		public void Play ()

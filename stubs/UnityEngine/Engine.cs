@@ -101,9 +101,12 @@ namespace UnityEngine
 
 		internal static void Wake ()
 		{
-			foreach (MonoBehaviour script in All<MonoBehaviour> ().Where (s => !s.awoken)) {
-				script.awoken = true;
-				Call (script, "Awake");
+			foreach (Component component in All<Component> ().Where (c => !c.awoken)) {
+				component.awoken = true;
+				if (component is MonoBehaviour script)
+					Call (script, "Awake");
+				if (component is AudioSource sound && sound.playOnAwake)
+					sound.Play ();
 			}
 		}
 
