@@ -79,6 +79,7 @@ public class Jobs : Play
 	public void TiltMovesTheBallAndATouchJumpsIt ()
 	{
 		PlayLevel ();
+		Assert.Contains ("GUITexture hidden", Line ("btnjump"));
 		Do ("tilt -2", "frames 10");
 		Assert.Contains ("velocity (1.5, 0, 0)", Line ("bounce"));
 		Do ("touch 600 300", "hit Plane");
@@ -167,6 +168,8 @@ public class Jobs : Play
 		Do ("click Next level", "frames");
 		Assert.Equal ("level_2", Application.loadedLevelName);
 		Assert.Equal (2, Menu.curetlevel);
+		// A finish with no ring at 0.5 s: the time bonus alone.
+		Assert.Contains ("label \"Total score: 4950\"", Do ("frames 29", "pass finish", "frames 700", "show"));
 	}
 
 	[Fact]

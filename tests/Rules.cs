@@ -22,13 +22,6 @@ public class Rules : Play
 	}
 
 	[Fact]
-	public void AFinishWithNoRingReachesItsWholeScore ()
-	{
-		PlayLevel ();
-		Assert.Contains ("label \"Total score: 4950\"", Do ("frames 29", "pass finish", "frames 700", "show"));
-	}
-
-	[Fact]
 	public void ThereIsNoNextLevelAfterTheLast ()
 	{
 		PlayerPrefs.SetInt ("level_39_score", 1);

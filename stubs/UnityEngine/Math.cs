@@ -32,10 +32,13 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
-
 		// A vector too short to have a direction gives zero, as in Unity.
-		public Vector3 normalized { get { return magnitude > 1e-5f ? this / magnitude : zero; } }
+		public Vector3 normalized {
+			get {
+				float length = (float)Math.Sqrt (x * x + y * y + z * z);
+				return length > 1e-5f ? this / length : zero;
+			}
+		}
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
