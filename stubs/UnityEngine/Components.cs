@@ -79,8 +79,9 @@ namespace UnityEngine
 		// Tests the level's enabled colliders that the ray does not start inside.
 		public static bool Raycast (Vector3 origin, Vector3 direction, float distance)
 		{
+			direction = direction.normalized;
 			foreach (Collider collider in Engine.All<Collider> ())
-				if (collider.enabled && collider.Hit (origin, direction.normalized) <= distance)
+				if (collider.enabled && collider.Hit (origin, direction) <= distance)
 					return true;
 			return false;
 		}
