@@ -14,7 +14,8 @@ public class GUI_info : MonoBehaviour
 	void Start ()
 	{
 		mm = GameObject.Find ("mainmenu");
-		customGuiStyle.font = mm.GetComponent<GUIMenu>().font_curet;
+		if (mm != null)
+			customGuiStyle.font = mm.GetComponent<GUIMenu>().font_curet;
 	}
 	
 	private void OnGUI ()

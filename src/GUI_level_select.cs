@@ -160,7 +160,8 @@ public class GUI_level_select : MonoBehaviour
 			}
 		}
 
-		if(Input.touchCount > 0 && !revers)
+		// OnGUI also runs for layout and input events; the touch is read once a frame, on repaint.
+		if(Input.touchCount > 0 && !revers && Event.current.type == EventType.Repaint)
 		{
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
 			{

@@ -133,7 +133,8 @@ public class GUI_season_select : MonoBehaviour {
 			
 		
 		
-		if((Input.touchCount>0 )&& (!revers))
+		// OnGUI also runs for layout and input events; the touch is read once a frame, on repaint.
+		if((Input.touchCount>0 )&& (!revers) && Event.current.type == EventType.Repaint)
 		{
 			// At touch start the page showing is read from the scroll offset, counted from 1.
 			if(Input.GetTouch(0).phase == TouchPhase.Began)

@@ -30,8 +30,8 @@ public class MovieBlock : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Speed becomes distance per step using the first frame's delta time.
-		speedMovie = speedMovie * Time.deltaTime;
+		// Speed becomes distance per physics step using the fixed step time.
+		speedMovie = speedMovie * Time.fixedDeltaTime;
 		currentMovie = speedMovie;
 		
 		blockStart.renderer.enabled = false;

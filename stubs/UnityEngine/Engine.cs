@@ -167,6 +167,7 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return timeScale * Engine.step; } }
+		public static float fixedDeltaTime { get { return Engine.step; } }
 		public static float timeSinceLevelLoad { get { return (float)Engine.levelTime; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.realTime; } }
 	}

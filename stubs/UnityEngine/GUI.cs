@@ -33,6 +33,15 @@ namespace UnityEngine
 		public Rect rect;
 	}
 
+	public enum EventType { Repaint }
+
+	// What OnGUI runs for: here always the one repaint of each frame, which also takes the tap.
+	public class Event
+	{
+		public static Event current = new Event ();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUI
 	{
 		public static GUISkin skin = new GUISkin ();
