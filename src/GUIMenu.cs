@@ -71,8 +71,7 @@ public class GUIMenu : MonoBehaviour
 		else
 			togglemusic = false;
 
-		GameObject musicSound = GameObject.Find ("MusicSound");
-		DontDestroyOnLoad (musicSound);
+		DontDestroyOnLoad (GameObject.Find ("MusicSound"));
 
 		// "inp" 0 picks the accelerometer and 1 the touch buttons; any other value keeps the field
 		// defaults.
@@ -107,8 +106,7 @@ public class GUIMenu : MonoBehaviour
 			{
 				if(Application.loadedLevelName == "Level_select" || Application.loadedLevelName == "about")
 				{
-					GameObject mainMenu = GameObject.Find ("mainmenu");
-					DestroyObject(mainMenu);
+					DestroyObject(GameObject.Find ("mainmenu"));
 					Application.LoadLevel("General_menu");
 				}
 

@@ -29,7 +29,7 @@ public class GUI_about : MonoBehaviour
 	
 	private void OnGUI ()
 	{
-		GUI.skin = customSkin;;
+		GUI.skin = customSkin;
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), about_texture);
 
 		if (GUI.Button (new Rect (20, Screen.height - height - 10, Screen.width / 4, height), "<< Back") ||

@@ -83,8 +83,7 @@ public class GUI_level_select : MonoBehaviour
 
 	void PlayLevel(int level)
 	{
-		GameObject musicSound_old = GameObject.Find ("MusicSound_Old");
-		DestroyObject(musicSound_old);
+		DestroyObject(GameObject.Find ("MusicSound_Old"));
 		Application.LoadLevel("level_" + level);
 		// Set after LoadLevel is called; the load finishes later in the frame, so the menu is
 		// updated before the level runs.

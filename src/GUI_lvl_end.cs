@@ -77,7 +77,7 @@ public class GUI_lvl_end : MonoBehaviour {
 			if (dint==11) {
 				// Dividing by 8 gives about 157 steps at 60 fps. The stages in OnGUI divide by
 				// kkadrov only from dint 5 on, once it has been measured.
-				kkadrov = (int)kkadrov/8;
+				kkadrov = kkadrov/8;
 				ckadr = 0;
 				// Ring points are 1000 per ring, so 5 rings over 157 steps add 31 per step;
 				// integer division leaves a remainder that the final snap covers.
@@ -91,10 +91,10 @@ public class GUI_lvl_end : MonoBehaviour {
 		GUI.skin = customSkin;
 		
 		widthbtn = Screen.width;
-		widthbtn2 = (int)Screen.width/3;
-		rectheight = (int)Screen.height/7;
+		widthbtn2 = Screen.width/3;
+		rectheight = Screen.height/7;
 		
-		centrwidth = (int)Screen.width/2 - widthbtn/2;
+		centrwidth = Screen.width/2 - widthbtn/2;
 		
 		// main menu
 		if (GUI.Button (new Rect (20,heightmenu+rectheight*5,widthbtn2,rectheight-10), "Main menu")) {
@@ -163,7 +163,7 @@ public class GUI_lvl_end : MonoBehaviour {
 					{
 						dropring2 = dropring*1000;
 						ckadr = 0;
-						kballs = ((int)score-dropring*1000)/kkadrov;
+						kballs = (score-dropring*1000)/kkadrov;
 					}
 				}
 				
@@ -175,7 +175,7 @@ public class GUI_lvl_end : MonoBehaviour {
 				if (dropring2==dropring*1000 && score-dropring*1000==0 && !timenul && dint>=5) {
 					totaltime2 = 0;
 					ckadr = 0;
-					kballs = ((int)score)/kkadrov;
+					kballs = score/kkadrov;
 					timenul=true;
 				}
 				
@@ -189,9 +189,9 @@ public class GUI_lvl_end : MonoBehaviour {
 					}
 					else
 					{
-						totaltime2 = (int)score-dropring*1000;
+						totaltime2 = score-dropring*1000;
 						ckadr = 0;
-						kballs = ((int)score)/kkadrov;
+						kballs = score/kkadrov;
 						timenul=true;
 					}	
 				}
@@ -213,7 +213,7 @@ public class GUI_lvl_end : MonoBehaviour {
 					}					
 				}
 				
-				GUI.Label(new Rect (centrwidth, heightmenu+rectheight*3, widthbtn, rectheight), "Total score: "+ (int)score3, customGuiStyle);
+				GUI.Label(new Rect (centrwidth, heightmenu+rectheight*3, widthbtn, rectheight), "Total score: "+ score3, customGuiStyle);
 							
 				if (par.GetComponent<GUIMenu>().countlevels != par.GetComponent<GUIMenu>().curetlevel) {
 					if (GUI.Button (new Rect (Screen.width-20-widthbtn2,heightmenu+rectheight*6,widthbtn2, rectheight-10), "Next level")) {

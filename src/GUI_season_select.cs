@@ -111,7 +111,7 @@ public class GUI_season_select : MonoBehaviour {
 		
 		for (int i=1; i<=countseasons; i++) {
 			// Zero-based page of season i: seasons 1-3 are on page 0, 4-6 on page 1.
-			currList = (i % 3 <= 0)? i/3 - 1 : (int)Mathf.Floor(i/3);
+			currList = (i % 3 <= 0)? i/3 - 1 : Mathf.Floor(i/3);
 			
 			score[i-1] = 0;
 			

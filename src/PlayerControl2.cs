@@ -75,8 +75,7 @@ public class PlayerControl2 : MonoBehaviour
 				} 
 				else
 				{
-					bool checkbtn = btnjump.GetComponent<btn>().move; 
-					if ( ((checkbtn) || (Input.GetKey (KeyCode.W))) && (grounded))
+					if ( ((btnjump.GetComponent<btn>().move) || (Input.GetKey (KeyCode.W))) && (grounded))
 					{
 						{
 							rigidbody.velocity = new Vector3(h*moveSpeed*2, jumpForce, 0);
