@@ -20,9 +20,9 @@ public class GUI_lvl_end : MonoBehaviour {
 	
 	private float timer;
 	
-	private int kkadrov;
-	private int ckadr;
-	private int kballs;
+	private int steps;
+	private int step;
+	private int pointsPerStep;
 	
 	private int rectheight;
 	private int centrwidth;
@@ -33,13 +33,13 @@ public class GUI_lvl_end : MonoBehaviour {
 	public GUISkin customSkin;
 	public Texture listload;
 	
-	private int score3;
-	private int dropring2;
-	private int totaltime2;
+	private int totalPoints;
+	private int ringPoints;
+	private int timePoints;
 	
-	private bool timenul;
+	private bool timeCounted;
 	
-	private int dint;
+	private int frames;
 	
 	// Use this for initialization
 	void Start () {	
@@ -66,22 +66,22 @@ public class GUI_lvl_end : MonoBehaviour {
 	/// </summary>
 	void Update()
 	{
-		if (dint <= 10) {	
-		dint++;		
+		if (frames <= 10) {	
+		frames++;		
 			// The first three frames are skipped, so startup hitches don't skew the estimate.
-			if (dint>3) {
+			if (frames>3) {
 						// Each sampled frame adds three seconds' worth of frames; at 60 fps that
 						// is 180 per frame, 1260 over seven frames.
-						kkadrov += (int)(3/Time.deltaTime);
+						steps += (int)(3/Time.deltaTime);
 			}
-			if (dint==11) {
+			if (frames==11) {
 				// Dividing by 8 gives about 157 steps at 60 fps. The stages in OnGUI divide by
-				// kkadrov only from dint 5 on, once it has been measured.
-				kkadrov = kkadrov/8;
-				ckadr = 0;
+				// steps only from frame 5 on, once it has been measured.
+				steps = steps/8;
+				step = 0;
 				// Ring points are 1000 per ring, so 5 rings over 157 steps add 31 per step;
 				// integer division leaves a remainder that the final snap covers.
-				kballs = (dropring*1000)/kkadrov;
+				pointsPerStep = (dropring*1000)/steps;
 				}			
 		}
 	}
@@ -153,67 +153,67 @@ public class GUI_lvl_end : MonoBehaviour {
 				
 				// Stage one: rings count up step by step, then snap to the exact value and set the
 				// step size for the time bonus.
-				if (dropring2 != dropring*1000 && dint>=5) {
-					if(ckadr < kkadrov)
+				if (ringPoints != dropring*1000 && frames>=5) {
+					if(step < steps)
 					{
-						ckadr++;
-						dropring2 = kballs*ckadr;
+						step++;
+						ringPoints = pointsPerStep*step;
 					}
 					else
 					{
-						dropring2 = dropring*1000;
-						ckadr = 0;
-						kballs = (score-dropring*1000)/kkadrov;
+						ringPoints = dropring*1000;
+						step = 0;
+						pointsPerStep = (score-dropring*1000)/steps;
 					}
 				}
 				
 				
-				GUI.Label(new Rect (centrwidth, heightmenu+rectheight*1,widthbtn, rectheight), "Rings: "+ dropring +" / "+ totalring +" = "+dropring2, customGuiStyle);
+				GUI.Label(new Rect (centrwidth, heightmenu+rectheight*1,widthbtn, rectheight), "Rings: "+ dropring +" / "+ totalring +" = "+ringPoints, customGuiStyle);
 				
 				// When the time bonus is zero the time stage is skipped and the total starts
 				// counting at once.
-				if (dropring2==dropring*1000 && score-dropring*1000==0 && !timenul && dint>=5) {
-					totaltime2 = 0;
-					ckadr = 0;
-					kballs = score/kkadrov;
-					timenul=true;
+				if (ringPoints==dropring*1000 && score-dropring*1000==0 && !timeCounted && frames>=5) {
+					timePoints = 0;
+					step = 0;
+					pointsPerStep = score/steps;
+					timeCounted=true;
 				}
 				
 				// Stage two: the time bonus, score minus ring points, counts up the same way;
-				// timenul starts stage three.
-				if (dropring2==dropring*1000 && totaltime2 != score-dropring*1000 && dint>=5)  {					
-					if(ckadr < kkadrov && !timenul)
+				// timeCounted starts stage three.
+				if (ringPoints==dropring*1000 && timePoints != score-dropring*1000 && frames>=5)  {					
+					if(step < steps && !timeCounted)
 					{
-						ckadr++;
-						totaltime2 = kballs*ckadr;
+						step++;
+						timePoints = pointsPerStep*step;
 					}
 					else
 					{
-						totaltime2 = score-dropring*1000;
-						ckadr = 0;
-						kballs = score/kkadrov;
-						timenul=true;
+						timePoints = score-dropring*1000;
+						step = 0;
+						pointsPerStep = score/steps;
+						timeCounted=true;
 					}	
 				}
 				
 				// The time is cut to two decimals for display, e.g. 12.3456 shows as 12.34.
-				GUI.Label(new Rect (centrwidth, heightmenu+rectheight*2, widthbtn, rectheight), "Time: "+ (int)(timer*100)/100f +" / "+totalring*7+" c = "+totaltime2, customGuiStyle);
+				GUI.Label(new Rect (centrwidth, heightmenu+rectheight*2, widthbtn, rectheight), "Time: "+ (int)(timer*100)/100f +" / "+totalring*7+" c = "+timePoints, customGuiStyle);
 				
-				if (timenul) {		
-					if(ckadr < kkadrov)
+				if (timeCounted) {		
+					if(step < steps)
 					{
-						ckadr++;
-						score3 = kballs*ckadr;
+						step++;
+						totalPoints = pointsPerStep*step;
 					}
 					else
 					{
 						// The last step snaps to the exact score, covering what integer steps
 						// leave out.
-						score3 = score;
+						totalPoints = score;
 					}					
 				}
 				
-				GUI.Label(new Rect (centrwidth, heightmenu+rectheight*3, widthbtn, rectheight), "Total score: "+ score3, customGuiStyle);
+				GUI.Label(new Rect (centrwidth, heightmenu+rectheight*3, widthbtn, rectheight), "Total score: "+ totalPoints, customGuiStyle);
 							
 				if (par.GetComponent<GUIMenu>().countlevels != par.GetComponent<GUIMenu>().curetlevel) {
 					if (GUI.Button (new Rect (Screen.width-20-widthbtn2,heightmenu+rectheight*6,widthbtn2, rectheight-10), "Next level")) {
