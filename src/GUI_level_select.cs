@@ -19,7 +19,7 @@ public class GUI_level_select : MonoBehaviour
 	private int totalring;
 	private int dropring;
 	private int score;
-	private int score2;
+	private int previousScore;
 
 	public Font font_norm;
 	public Font font_micro;
@@ -122,10 +122,10 @@ public class GUI_level_select : MonoBehaviour
 				totalring = PlayerPrefs.GetInt("level_" + i + "_total");
 				dropring = PlayerPrefs.GetInt("level_" + i + "_drop");
 				score = PlayerPrefs.GetInt("level_" + i + "_score");
-				score2 = PlayerPrefs.GetInt("level_" + (i - 1)+ "_score");
+				previousScore = PlayerPrefs.GetInt("level_" + (i - 1)+ "_score");
 				// A level unlocks once the one before it has a saved score; level 1 is always
 				// open.
-				if(score2 > 0 || i == 1)
+				if(previousScore > 0 || i == 1)
 				{
 					if(GUI.Button(new Rect(Screen.width * currList + (padw) * ((i % 10 == 0 ? 10 : (i % 10)) - 5) + ((i % 10 == 0 ? 10 : (i % 10))-6) * btnw, padh * 2 + btnh, btnw, btnh), "" + i + " \n  " + dropring + "/" + totalring + "\n  " + score))
 					{
@@ -142,9 +142,9 @@ public class GUI_level_select : MonoBehaviour
 				totalring = PlayerPrefs.GetInt("level_" + i + "_total");
 				dropring = PlayerPrefs.GetInt("level_" + i + "_drop");
 				score = PlayerPrefs.GetInt("level_" + i + "_score");
-				score2 = PlayerPrefs.GetInt("level_" + (i - 1)+ "_score");
+				previousScore = PlayerPrefs.GetInt("level_" + (i - 1)+ "_score");
 				// Level 21 is also always open, making it a second starting point.
-				if(score2 > 0 || i == 1 || i == 21)
+				if(previousScore > 0 || i == 1 || i == 21)
 				{
 					if(GUI.Button(new Rect((Screen.width) * currList + (padw) * (i % 10 == 0 ? 10 : (i % 10)) + ((i % 10 == 0 ? 10 : (i % 10))-1) * btnw, padh, btnw, btnh), "" + i + " \n  " + dropring + "/" + totalring + "\n  " + score))
 					{

@@ -8,7 +8,7 @@ public class GUIscript : MonoBehaviour {
 	public GUIStyle customGuiStyle;	
 	
 	private string str;
-	private int ss;
+	private int seconds;
 	
 	public Texture tex;
 	public Texture up;
@@ -83,28 +83,28 @@ public class GUIscript : MonoBehaviour {
 		}
 		
 		
-		GameObject chet = GameObject.Find("Setings_lvl");
-		int totalringsand = chet.GetComponent<Setings_lvl>().totalring;
-		int dropringsand = chet.GetComponent<Setings_lvl>().dropring;
-		int fintotalringsand = chet.GetComponent<Setings_lvl>().ringfin;
+		GameObject setings = GameObject.Find("Setings_lvl");
+		int totalring = setings.GetComponent<Setings_lvl>().totalring;
+		int dropring = setings.GetComponent<Setings_lvl>().dropring;
+		int ringfin = setings.GetComponent<Setings_lvl>().ringfin;
 		GUI.DrawTexture(new Rect(height_up+height_up+height_up*0.2f,0,height_up,height_up), tex);
 		// Shows the rings still on the level: total minus collected.
-		GUI.Label(new Rect(height_up+height_up+height_up*0.2f,0,height_up,height_up),string.Empty+(totalringsand-dropringsand), customGuiStyle);
+		GUI.Label(new Rect(height_up+height_up+height_up*0.2f,0,height_up,height_up),string.Empty+(totalring-dropring), customGuiStyle);
 		
 		// The finish icon replaces the countdown once enough rings are collected.
-		if (fintotalringsand - dropringsand <=0) {
+		if (ringfin - dropring <=0) {
 			GUI.DrawTexture(new Rect(Screen.width/2 - height_up/2, 0, height_up,height_up), finpng);
 			}
 			else {
 				GUI.DrawTexture(new Rect(Screen.width/2 - height_up/2, 0, height_up,height_up), stop);
-				GUI.Label(new Rect(Screen.width/2 - height_up/2, 0, height_up,height_up),string.Empty+(fintotalringsand-dropringsand), customGuiStyle);
+				GUI.Label(new Rect(Screen.width/2 - height_up/2, 0, height_up,height_up),string.Empty+(ringfin-dropring), customGuiStyle);
 			}
 		
-		ss = (int)Time.timeSinceLevelLoad;
+		seconds = (int)Time.timeSinceLevelLoad;
 				
 		GUI.DrawTexture(new Rect(Screen.width - height_up*2+height_up/10,0,height_up,height_up), timepng);
 		
-		GUI.Label(new Rect(Screen.width-height_up,0,height_up,height_up),string.Empty+ss, customGuiStyle);
+		GUI.Label(new Rect(Screen.width-height_up,0,height_up,height_up),string.Empty+seconds, customGuiStyle);
 		
 
 		}
