@@ -18,7 +18,7 @@ public class MovieBlock : MonoBehaviour {
 	public GameObject blockStart;
 	public GameObject blockFin;
 	
-	private float i;
+	private float travelled;
 	
 	private bool isBigX = false;
 	
@@ -93,7 +93,7 @@ public class MovieBlock : MonoBehaviour {
 	void FixedUpdate () {
 		// Each leg slows by a tenth of full speed per step, to no less than half, then speeds up
 		// again after the turn.
-		if ((i > rasstoyanie - rasstoyanie/6) && (i < rasstoyanie)) 
+		if ((travelled > rasstoyanie - rasstoyanie/6) && (travelled < rasstoyanie)) 
 		{
 			if(currentMovie > speedMovie/2)
 		    	currentMovie -= speedMovie/10;			    
@@ -116,28 +116,28 @@ public class MovieBlock : MonoBehaviour {
 		}
 		
 		if(napravlenie) 		
-			if (i < rasstoyanie) 
+			if (travelled < rasstoyanie) 
 			{
-				i += currentMovie;
-				// The leg ends once i reaches the distance, so the last step can overshoot by up
-				// to one step.
+				travelled += currentMovie;
+				// The leg ends once travelled reaches the distance, so the last step can overshoot
+				// by up to one step.
 				transform.position = new Vector3(transform.position.x + speedX*upDownX, transform.position.y + speedY*upDownY, transform.position.z);
 			} 
 			else
 			{
 				napravlenie = false;			
-		    	i = 0;
+		    	travelled = 0;
 			}
 		else 
-			if (i < rasstoyanie) 
+			if (travelled < rasstoyanie) 
 		    {
-		        i += currentMovie;
+		        travelled += currentMovie;
 				transform.position = new Vector3(transform.position.x - speedX*upDownX, transform.position.y - speedY*upDownY, transform.position.z);
 		    }
 			else 
 			{
 		        napravlenie = true;			
-		        i = 0;
+		        travelled = 0;
 		   	}
 	}
 }

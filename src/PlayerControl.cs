@@ -17,13 +17,13 @@ public class PlayerControl : MonoBehaviour
 	
     void Update()
 	{
-		GameObject PL2 = GameObject.Find("bounce");
+		GameObject bounce = GameObject.Find("bounce");
 		
-		lastPosition = PL2.transform.position.x; 
+		lastPosition = bounce.transform.position.x; 
 		h = (lastPosition - lastPosition2);
-		lastPosition2 = PL2.transform.position.x; 
+		lastPosition2 = bounce.transform.position.x; 
 		
 		// Extra speed hdopspeed is taken off, scaled by moveSpeed, so it doesn't add to the spin.
-		transform.Rotate(Vector3.back * Time.deltaTime * 5000 * (h - PL2.GetComponent<PlayerControl2>().hdopspeed*2/PL2.GetComponent<PlayerControl2>().moveSpeed) / zamedlenie);
+		transform.Rotate(Vector3.back * Time.deltaTime * 5000 * (h - bounce.GetComponent<PlayerControl2>().hdopspeed*2/bounce.GetComponent<PlayerControl2>().moveSpeed) / zamedlenie);
 	}	
 }

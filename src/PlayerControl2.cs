@@ -25,7 +25,7 @@ public class PlayerControl2 : MonoBehaviour
 	private bool left;
 	private bool right;
 	
-	private SphereCollider colliders;
+	private SphereCollider sphereCollider;
 	
 	private Collision collision2;
 	
@@ -53,7 +53,7 @@ public class PlayerControl2 : MonoBehaviour
 	
 	void Awake()
 	{
-		colliders = GetComponent<SphereCollider>();
+		sphereCollider = GetComponent<SphereCollider>();
 	}
 	
 	void jumpplayer(Collision collision)
@@ -64,7 +64,7 @@ public class PlayerControl2 : MonoBehaviour
 			if ((collision.gameObject.tag == "Nasos_small") || (collision.gameObject.tag == "Nasos_big") || (collision.gameObject.tag == "Bullet") || (collision.gameObject.tag == "Bullet2") || (collision.gameObject.tag == "Plane") || (collision.gameObject.tag == "ring"))
 			{
 				//Упрощает проверку столкновений дорогих вычислений нет можно чекать часто, отданых callback тоже нет 
-				grounded = Physics.Raycast(transform.position , -Vector3.up, colliders.radius + grrad);
+				grounded = Physics.Raycast(transform.position , -Vector3.up, sphereCollider.radius + grrad);
 			
 				if (aces) 
 				{
@@ -148,8 +148,8 @@ public class PlayerControl2 : MonoBehaviour
 		
         // Force points the way of h + hdopspeed and grows with its size, e.g. h 0.5 and moveSpeed
         // 6 gives 9.
-        Vector3 forc = new Vector3(h + hdopspeed, 0, 0).normalized * moveSpeed * Mathf.Abs((h + hdopspeed) * 3); //нормализация силы, чтобы ускорение при нажатии кнопки соответствовало ускорению движения бобра с акселерометром
-        rigidbody.AddForce(forc);
+        Vector3 force = new Vector3(h + hdopspeed, 0, 0).normalized * moveSpeed * Mathf.Abs((h + hdopspeed) * 3); //нормализация силы, чтобы ускорение при нажатии кнопки соответствовало ускорению движения бобра с акселерометром
+        rigidbody.AddForce(force);
 
         Debug.Log(moveSpeed * Mathf.Abs(h + hdopspeed) * 3);
 	}
