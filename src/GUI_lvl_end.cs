@@ -76,7 +76,7 @@ public class GUI_lvl_end : MonoBehaviour {
 			}
 			if (frames==11) {
 				// Dividing by 8 gives about 157 steps at 60 fps. The stages in OnGUI divide by
-				// steps only from frame 5 on, once it has been measured.
+				// steps only from frame 5 on, when it already holds two samples and is not 0.
 				steps = steps/8;
 				step = 0;
 				// Ring points are 1000 per ring, so 5 rings over 157 steps add 31 per step;
